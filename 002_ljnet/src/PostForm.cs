@@ -1889,7 +1889,7 @@ namespace lj_net {
             tagEdit.Text = propValue;
             break;
           case "opt_nocomments":
-            allowCommentsMnu.Checked = true;
+            allowCommentsMnu.Checked = false;
             break;
           case "opt_backdated":
             backdateMnu.Checked = true;

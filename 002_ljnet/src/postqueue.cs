@@ -373,6 +373,7 @@ namespace lj_net
                 Convert.ToBoolean(reader.ReadLine());
                 Convert.ToBoolean(reader.ReadLine());
                 Convert.ToChar(reader.ReadLine());
+                reader.ReadLine();
                 string str2 = reader.ReadToEnd();
                 reader.Close();
                 this.SubjText.Text = this.rm.GetString("subject") + ": " + str;
@@ -404,6 +405,7 @@ namespace lj_net
                 Convert.ToBoolean(reader.ReadLine());
                 Convert.ToBoolean(reader.ReadLine());
                 Convert.ToChar(reader.ReadLine());
+                reader.ReadLine();
                 string str2 = reader.ReadToEnd();
                 reader.Close();
                 this.SubjText.Text = this.rm.GetString("subject") + ": " + str;

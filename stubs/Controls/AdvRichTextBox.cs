@@ -1,0 +1,63 @@
+// Stand-in for the outside Extended.AdvRichTextBox control, which no registry serves. It is
+// Mono's own RichTextBox with the three selection properties that the post window sets.
+using System.Windows.Forms;
+
+namespace Extended
+{
+	public enum TextAlign
+	{
+		Left = HorizontalAlignment.Left,
+		Right = HorizontalAlignment.Right,
+		Center = HorizontalAlignment.Center
+	}
+
+	public enum UnderlineColor
+	{
+		Default
+	}
+
+	public enum UnderlineStyle
+	{
+		None,
+		Single
+	}
+
+	/// <summary>
+	/// A rich text box whose selection also carries an alignment, an underline colour and an
+	/// underline style.
+	/// </summary>
+	public class AdvRichTextBox : RichTextBox
+	{
+		private UnderlineColor underlineColor = UnderlineColor.Default;
+		private UnderlineStyle underlineStyle = UnderlineStyle.Single;
+
+		/// <summary>
+		/// Applied to the selected paragraphs through the base box.
+		/// </summary>
+		public new TextAlign SelectionAlignment
+		{
+			get { return (TextAlign)base.SelectionAlignment; }
+			set { base.SelectionAlignment = (HorizontalAlignment)value; }
+		}
+
+		/// <summary>
+		/// Mono's box draws underlines in the text colour only, so the colour is kept for the
+		/// selection without changing how it is drawn.
+		/// </summary>
+		public UnderlineColor SelectionUnderlineColor
+		{
+			get { return underlineColor; }
+			set { underlineColor = value; }
+		}
+
+		/// <summary>
+		/// The kind of line that underlined text in the selection gets. Mono's box draws only a
+		/// single line, which is what every style but None shows as.
+		/// </summary>
+		public UnderlineStyle SelectionUnderlineStyle
+		{
+			get { return underlineStyle; }
+			set { underlineStyle = value; }
+		}
+	}
+}
