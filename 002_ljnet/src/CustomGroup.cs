@@ -58,7 +58,7 @@ namespace lj_net
 			this.MinimizeBox = false;
 			this.Name = "CustomGroup";
 			this.ShowInTaskbar = false;
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "Friend groups";
 			this.Load += new System.EventHandler(this.CustomGroup_Load);
 			this.ResumeLayout(false);
