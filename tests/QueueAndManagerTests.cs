@@ -57,6 +57,22 @@ namespace lj_net.Tests
 			return Convert.ToInt32(r["itemid"]);
 		}
 
+		/// <summary>
+		/// Posts an entry on the given day and opens the journal manager on that day, the entry
+		/// chosen.
+		/// </summary>
+		private static Manager OpenOn(DateTime day, string subject, out int itemid)
+		{
+			itemid = Post(subject, day);
+			Manager m = new Manager();
+			Harness.Call(m, "Manager_Load");
+			Harness.Get<DatePicker>(m, "datePicker1").Value = day;
+			Harness.Call(m, "refreshBttn_Click");
+			TreeView tree = Harness.Get<TreeView>(m, "entryTree");
+			tree.SelectedNode = tree.Nodes[0];
+			return m;
+		}
+
 		[Test]
 		public void ManagerListsADaysEntriesAndBoldsDaysWithPosts()
 		{
@@ -80,13 +96,8 @@ namespace lj_net.Tests
 		public void ManagerSavesDeletesAndExports()
 		{
 			DateTime day = new DateTime(2021, 3, 4, 14, 5, 0);
-			int itemid = Post("To save", day);
-			Manager m = new Manager();
-			Harness.Call(m, "Manager_Load");
-			Harness.Get<DatePicker>(m, "datePicker1").Value = day;
-			Harness.Call(m, "refreshBttn_Click");
-			TreeView tree = Harness.Get<TreeView>(m, "entryTree");
-			tree.SelectedNode = tree.Nodes[0];
+			int itemid;
+			Manager m = OpenOn(day, "To save", out itemid);
 
 			string text = Path.Combine(Path.GetTempPath(), "entry" + DateTime.Now.Ticks + ".txt");
 			Harness.Get<SaveFileDialog>(m, "saveEntry").FileName = text;
@@ -112,7 +123,7 @@ namespace lj_net.Tests
 				Harness.Call(m, "menuItem8_Click");
 				Assert.AreEqual(new object[] { "Delete entry" }, d.Captions.ToArray());
 			}
-			Assert.AreEqual(0, tree.Nodes.Count);
+			Assert.AreEqual(0, Harness.Get<TreeView>(m, "entryTree").Nodes.Count);
 			Assert.AreEqual("0", LiveJournal.GetOneEntry(itemid, "<default>")["events_count"]);
 			File.Delete(text);
 			File.Delete(xml);
@@ -121,14 +132,8 @@ namespace lj_net.Tests
 		[Test]
 		public void ManagerEditOpensThePostWindowInUpdateMode()
 		{
-			DateTime day = new DateTime(2022, 8, 9, 9, 0, 0);
-			int itemid = Post("To edit", day);
-			Manager m = new Manager();
-			Harness.Call(m, "Manager_Load");
-			Harness.Get<DatePicker>(m, "datePicker1").Value = day;
-			Harness.Call(m, "refreshBttn_Click");
-			TreeView tree = Harness.Get<TreeView>(m, "entryTree");
-			tree.SelectedNode = tree.Nodes[0];
+			int itemid;
+			Manager m = OpenOn(new DateTime(2022, 8, 9, 9, 0, 0), "To edit", out itemid);
 			Harness.Call(m, "entryTree_DoubleClick");
 
 			PostForm edit = null;
