@@ -210,8 +210,8 @@ namespace lj_net.Utils.RichText
 			CloseTags(html, open);
 
 			string result = html.ToString();
-			// The box always ends its text with a paragraph mark, which needs no break.
-			if (result.EndsWith("<br />"))
+			// The box ends its text with paragraph marks, which need no break.
+			while (result.EndsWith("<br />"))
 				result = result.Substring(0, result.Length - 6);
 			return result;
 		}
