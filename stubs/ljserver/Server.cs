@@ -32,7 +32,7 @@ namespace LJServer
 		class Entry
 		{
 			public int ItemId, Anum;
-			public string Subject, Event, Security, Poster;
+			public string Subject, Event, Security;
 			public int AllowMask;
 			public DateTime EventTime, Received;
 			public SortedList Props = new SortedList();
@@ -238,7 +238,7 @@ namespace LJServer
 				case "getevents": GetEvents(form, user, reply); break;
 				case "getdaycounts": GetDayCounts(form, user, reply); break;
 				case "checkfriends": CheckFriends(form, user, reply); break;
-				case "editfriends": EditFriends(form, user, reply); break;
+				case "editfriends": EditFriends(form, user); break;
 				case "getfriends": GetFriends(user, reply); break;
 				case "getfriendgroups": GetFriendGroups(user, reply); break;
 				case "friendof": FriendOf(user, reply); break;
@@ -260,7 +260,6 @@ namespace LJServer
 
 		void Login(NameValueCollection form, User user, Reply reply)
 		{
-			reply["name"] = user.FullName;
 			if (form["getmoods"] != null)
 			{
 				int above = Int32.Parse(form["getmoods"]), n = 0;
@@ -359,7 +358,6 @@ namespace LJServer
 			}
 			e.ItemId = journal.NextItem++;
 			e.Anum = random.Next(256);
-			e.Poster = user.Name;
 			e.Received = DateTime.Now;
 			journal.Entries[e.ItemId] = e;
 			reply["itemid"] = e.ItemId.ToString();
@@ -413,8 +411,6 @@ namespace LJServer
 				reply[prefix + "security"] = e.Security;
 				if (e.Security == "usemask")
 					reply[prefix + "allowmask"] = e.AllowMask.ToString();
-				if (journal != user)
-					reply[prefix + "poster"] = e.Poster;
 				foreach (DictionaryEntry prop in e.Props)
 				{
 					string key = "prop_" + (++p) + "_";
@@ -466,9 +462,8 @@ namespace LJServer
 			reply["interval"] = interval.ToString();
 		}
 
-		void EditFriends(NameValueCollection form, User user, Reply reply)
+		void EditFriends(NameValueCollection form, User user)
 		{
-			int added = 0;
 			foreach (string key in form.AllKeys)
 			{
 				if (key == null)
@@ -482,12 +477,8 @@ namespace LJServer
 						throw new FailException("Invalid user: " + form[key]);
 					if (!user.Friends.Contains(friend.Name))
 						user.Friends.Add(friend.Name);
-					added++;
-					reply["friend_" + added + "_user"] = friend.Name;
-					reply["friend_" + added + "_name"] = friend.FullName;
 				}
 			}
-			reply["friends_added"] = added.ToString();
 		}
 
 		void GetFriends(User user, Reply reply)
