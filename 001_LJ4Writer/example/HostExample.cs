@@ -1,6 +1,7 @@
 // Plays the Writer host's part for the plug-in, and no more: it creates the Plugin as the host
 // would, asks it for content with an owner window, opens its options, prints what it got, and
-// keeps the message loop running while the windows the plug-in opened are open.
+// keeps the message loop running while what the plug-in opened is there. After a log-on that is
+// the program's tray icon as well, so the loop ends when the tray menu's Exit ends it.
 using System;
 using System.Windows.Forms;
 using LJ4Writer;
@@ -22,22 +23,9 @@ class HostExample
 		foreach (Form form in Application.OpenForms)
 		{
 			if (form.Visible)
-			{
-				form.FormClosed += new FormClosedEventHandler(WindowClosed);
 				open = true;
-			}
 		}
 		if (open)
 			Application.Run();
-	}
-
-	static void WindowClosed(object sender, FormClosedEventArgs e)
-	{
-		foreach (Form form in Application.OpenForms)
-		{
-			if (form.Visible && form != sender)
-				return;
-		}
-		Application.ExitThread();
 	}
 }

@@ -806,12 +806,13 @@ namespace lj_net
 					passwdEdit.Text = pw;
 					keepPass.Checked = true;
 				}
-				// The form stays disabled until the 500 ms timer fires, so the window can appear
-				// before the login starts.
+				// The form is disabled once it is shown and stays so until the 500 ms timer fires,
+				// so the window can appear before the login starts. Disabling it here, before it is
+				// shown, would leave it deaf to the mouse under Mono once it is enabled again.
 				if (al)
 				{
 					autoCheck.Checked = true;
-					Enabled = false;
+					BeginInvoke(new MethodInvoker(delegate { Enabled = false; }));
 					autologinTimer.Start();
 				}
 			}
