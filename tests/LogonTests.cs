@@ -71,7 +71,7 @@ namespace lj_net.Tests
 			LiveJournal.Password = null;
 
 			Logon next = new Logon();
-			Harness.Call(next, "Logon_Load");
+			next.Show();
 			Assert.AreEqual("secret", Harness.Get<TextBox>(next, "passwdEdit").Text);
 			Assert.IsTrue(Harness.Get<Timer>(next, "autologinTimer").Enabled);
 			Harness.Call(next, "autologinTimer_Tick");
