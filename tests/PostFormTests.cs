@@ -93,6 +93,45 @@ namespace lj_net.Tests
 		}
 
 		[Test]
+		public void FormattedStylesApplyToASelectionOfTwoFonts()
+		{
+			Harness.Call(form, "formattedMnu_Click");
+			Write("", "plain bold other");
+			Extended.AdvRichTextBox box = Field<Extended.AdvRichTextBox>("postBox");
+			box.Select(6, 4);
+			box.SelectionFont = new Font(box.Font, FontStyle.Bold);
+			box.Select(0, 10);
+			Harness.Call(form, "menuItem21_Click");
+			Assert.AreEqual(FontStyle.Italic, box.SelectionFont.Style);
+			box.Select(6, 4);
+			box.SelectionFont = new Font(box.Font, FontStyle.Bold);
+			box.Select(0, 10);
+			Harness.Call(form, "menuItem18_Click");
+			Assert.AreEqual(FontStyle.Regular, box.SelectionFont.Style);
+		}
+
+		[Test]
+		public void FailedPostBringsTheWindowBack()
+		{
+			string postdir = Logon.pq.postdir;
+			Logon.pq.postdir = Path.Combine(Path.GetTempPath(), "missing" + DateTime.Now.Ticks);
+			Harness.Set(Logon.PrefWin, "postToQueue", true);
+			Write("Not queued", "kept");
+			try
+			{
+				using (new Dialogs(DialogResult.OK))
+					Harness.Call(form, "postBttn_Click");
+			}
+			finally
+			{
+				Logon.pq.postdir = postdir;
+				Harness.Set(Logon.PrefWin, "postToQueue", false);
+			}
+			Assert.IsTrue(form.Visible);
+			Assert.IsTrue(form.Enabled);
+		}
+
+		[Test]
 		public void SaveAndOpenAnRtfFile()
 		{
 			string file = Path.Combine(Path.GetTempPath(), "post" + DateTime.Now.Ticks + ".rtf");

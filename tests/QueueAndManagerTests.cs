@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
 using NUnit.Framework;
@@ -110,10 +111,16 @@ namespace lj_net.Tests
 
 			string xml = Path.Combine(Path.GetTempPath(), "journal" + DateTime.Now.Ticks + ".xml");
 			Harness.Get<SaveFileDialog>(m, "saveExport").FileName = xml;
+			StringWriter log = new StringWriter();
+			Harness.Server.Log = log;
 			using (new Dialogs(DialogResult.OK))
 				Harness.Call(m, "menuItem3_Click");
+			Harness.Server.Log = null;
 			XmlDocument doc = new XmlDocument();
 			doc.Load(xml);
+			// One request for each day with posts and one for each entry, none for other days.
+			Assert.AreEqual(LiveJournal.GetDaysOfPosts().Count - 1 + doc.SelectNodes("/livejournal/entry").Count,
+				Regex.Matches(log.ToString(), "^getevents ", RegexOptions.Multiline).Count);
 			XmlNode exported = doc.SelectSingleNode("/livejournal/entry[itemid='" + itemid + "']");
 			Assert.AreEqual("To save text", exported["event"].InnerText);
 			Assert.AreEqual("2021-03-04 14:05:00", exported["eventtime"].InnerText);
@@ -127,6 +134,36 @@ namespace lj_net.Tests
 			Assert.AreEqual("0", LiveJournal.GetOneEntry(itemid, "<default>")["events_count"]);
 			File.Delete(text);
 			File.Delete(xml);
+		}
+
+		[Test]
+		public void ManagerSavesAnUntitledEntryAndStaysUsableWhenTheServerFails()
+		{
+			int itemid;
+			Manager m = OpenOn(new DateTime(2019, 2, 3, 8, 0, 0), "", out itemid);
+			string text = Path.Combine(Path.GetTempPath(), "untitled" + DateTime.Now.Ticks + ".txt");
+			Harness.Get<SaveFileDialog>(m, "saveEntry").FileName = text;
+			using (new Dialogs(DialogResult.OK))
+				Harness.Call(m, "menuItem2_Click");
+			StringAssert.DoesNotContain("Subject", File.ReadAllText(text));
+			File.Delete(text);
+
+			string url = Logon.PrefWin.ServerURL;
+			Harness.Set(Logon.PrefWin, "serverURL", "no server here");
+			try
+			{
+				using (new Dialogs(DialogResult.Yes))
+				{
+					Harness.Call(m, "menuItem2_Click");
+					Assert.IsTrue(m.Enabled);
+					Harness.Call(m, "menuItem8_Click");
+					Assert.IsTrue(m.Enabled);
+				}
+			}
+			finally
+			{
+				Harness.Set(Logon.PrefWin, "serverURL", url);
+			}
 		}
 
 		[Test]

@@ -775,6 +775,8 @@ public class LiveJournal {
 			
 			moodids.Add(moodname, moodid);
 		}
+		moods.Close();
+		lj.Close();
 	}
 
 	/// <summary>
@@ -791,6 +793,8 @@ public class LiveJournal {
 			
 			moods.SetValue(key, value);
 		}
+		moods.Close();
+		lj.Close();
 	}
 
 	/// <summary>
@@ -802,7 +806,7 @@ public class LiveJournal {
 		}
 		set {
 			if(value==null) {
-				value = String.Empty;
+				uname = String.Empty;
 				return;
 			}
 			uname = value;

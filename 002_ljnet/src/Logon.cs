@@ -72,6 +72,7 @@ namespace lj_net
 		{
 			try
 			{
+				rm = new System.Resources.ResourceManager(typeof(Logon));
 				RegistryKey key = Registry.CurrentUser.CreateSubKey("SOFTWARE\\LJNet");
 				RegistryKey pre = key.CreateSubKey("Preferences");
 
@@ -79,14 +80,13 @@ namespace lj_net
 
 				if (pci.Length > 0)
 				{
-					// Culture is set before the ResourceManager and InitializeComponent so that
-					// the localized resources load in it. CreateSpecificCulture turns a neutral
-					// name into a specific culture for formatting.
+					// Culture is set before InitializeComponent and the ResourceManager's first
+					// lookup so that the localized resources load in it. CreateSpecificCulture
+					// turns a neutral name into a specific culture for formatting.
 					Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(pci);
 					Thread.CurrentThread.CurrentUICulture = new CultureInfo(pci);
 				}
 			
-				rm = new System.Resources.ResourceManager(typeof(Logon));
 				InitializeComponent();
 
 				pq = new Postqueue();
@@ -725,6 +725,7 @@ namespace lj_net
 					else rk.SetValue("password", "@");
 					if (autoCheck.Checked) rk.SetValue("autologin", "yes");
 					else rk.SetValue("autologin", "no");
+					rk.Close();
 
 					notification.Visible = true;
 					updateTimer.Enabled  = true;
@@ -1027,9 +1028,10 @@ namespace lj_net
 			string   com = string.Empty;
 			foreach (object o in FriendOf.Keys)
 			{
-				// There is no break, so when several entries carry the same text the last key in
-				// hash order wins.
-				com = FriendOf.ContainsKey(o) && FriendOf[o].Equals(mi.Text) ? 
+				// Only a community's name matches. There is no break, so when several communities
+				// carry the same name the last key in hash order wins.
+				com = FriendOf.ContainsKey(o) && FriendOf[o].Equals(mi.Text)
+					&& "community".Equals(FriendOf[o.ToString().Replace("name", "type")]) ? 
 					FriendOf[o.ToString().Replace("name", "user")].ToString() :
 					com;
 			}

@@ -461,7 +461,20 @@ namespace lj_net
 				int itemid = Convert.ToInt32(node.Tag);
 				// The post is fetched before the save dialog opens, so cancelling the dialog still
 				// costs one request.
-				Hashtable response = LiveJournal.GetOneEntry(itemid, this.journalList.Text);
+				Hashtable response;
+				try
+				{
+					response = LiveJournal.GetOneEntry(itemid, this.journalList.Text);
+				}
+				catch(Exception exception)
+				{
+					Cursor = Cursors.Default;
+					this.Enabled = true;
+					MessageBox.Show(this, exception.Message, rm.GetString("err_open"),
+						MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					statBar.Text = exception.Message;
+					return;
+				}
 				statBar.Text = rm.GetString("ready");
 				Cursor = Cursors.Default;
 				this.Enabled = true;
@@ -469,35 +482,46 @@ namespace lj_net
 				if(dlgRes.Equals(DialogResult.OK))
 				{
 					StreamWriter writer = File.CreateText(this.saveEntry.FileName);
-					// GetOneEntry answers with a single post, so its fields are always under index
-					// 1.
-					string post_subject = response["events_1_subject"].ToString();
-					string post_event = response["events_1_event"].ToString();
-					DateTime post_eventtime = Convert.ToDateTime(response["events_1_eventtime"]);
-					string mood = string.Empty;
-					string music = string.Empty;
-					int nProp = Convert.ToInt32(response["prop_count"]);
-					for(int lpProp=1; lpProp<=nProp; lpProp++)
+					try
 					{
-						string prop_name = response["prop_" + lpProp.ToString() + "_name"].ToString();
-						string prop_value = response["prop_" + lpProp.ToString() + "_value"].ToString();
-						if(prop_name.Equals("current_mood"))
-							mood = prop_value;
-						else if(prop_name.Equals("current_music"))
-							music = prop_value;
+						// GetOneEntry answers with a single post, so its fields are always under index
+						// 1.
+						string post_subject = response.ContainsKey("events_1_subject") ? response["events_1_subject"].ToString() : string.Empty;
+						string post_event = response["events_1_event"].ToString();
+						DateTime post_eventtime = Convert.ToDateTime(response["events_1_eventtime"]);
+						string mood = string.Empty;
+						string music = string.Empty;
+						int nProp = Convert.ToInt32(response["prop_count"]);
+						for(int lpProp=1; lpProp<=nProp; lpProp++)
+						{
+							string prop_name = response["prop_" + lpProp.ToString() + "_name"].ToString();
+							string prop_value = response["prop_" + lpProp.ToString() + "_value"].ToString();
+							if(prop_name.Equals("current_mood"))
+								mood = prop_value;
+							else if(prop_name.Equals("current_music"))
+								music = prop_value;
+						}
+						writer.WriteLine(rm.GetString("date") + ": " + post_eventtime.ToString());
+						// Subject, mood and music lines are written only when not empty; the date line
+						// and the blank separator line are always written.
+						if(post_subject.Length > 0)
+							writer.WriteLine(rm.GetString("subject") + ": " + post_subject);
+						if(mood.Length > 0)
+							writer.WriteLine(rm.GetString("cmood") + ": " + mood);
+						if(music.Length > 0)
+							writer.WriteLine(rm.GetString("cmusic") + ": " + music);
+						writer.WriteLine(String.Empty);
+						writer.Write(post_event);
 					}
-					writer.WriteLine(rm.GetString("date") + ": " + post_eventtime.ToString());
-					// Subject, mood and music lines are written only when not empty; the date line
-					// and the blank separator line are always written.
-					if(post_subject.Length > 0)
-						writer.WriteLine(rm.GetString("subject") + ": " + post_subject);
-					if(mood.Length > 0)
-						writer.WriteLine(rm.GetString("cmood") + ": " + mood);
-					if(music.Length > 0)
-						writer.WriteLine(rm.GetString("cmusic") + ": " + music);
-					writer.WriteLine(String.Empty);
-					writer.Write(post_event);
-					writer.Close();
+					catch(Exception exception)
+					{
+						MessageBox.Show(this, exception.Message, rm.GetString("err_open"),
+							MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					}
+					finally
+					{
+						writer.Close();
+					}
 				}
 			}		
 		}
@@ -520,7 +544,15 @@ namespace lj_net
 					Cursor = Cursors.WaitCursor;
 					this.Enabled = false;
 					int itemid = Convert.ToInt32(node.Tag);
-					string deleteResult = LiveJournal.DeleteEntry(itemid, this.journalList.Text);
+					string deleteResult;
+					try
+					{
+						deleteResult = LiveJournal.DeleteEntry(itemid, this.journalList.Text);
+					}
+					catch(Exception exception)
+					{
+						deleteResult = exception.Message;
+					}
 					// Anything other than the exact reply "OK" counts as a failure and is shown to
 					// the user as it came.
 					if(!deleteResult.Equals("OK"))
@@ -575,7 +607,7 @@ namespace lj_net
 			{
 				// The "success" key is skipped while filling, so only the keys that parse as dates
 				// are written into this array, counting up from index zero.
-				System.DateTime[] dates = new DateTime[response.Count];
+				System.DateTime[] dates = new DateTime[response.Count - 1];
 				int counter = 0;
 				foreach(string date in response.Keys)
 				{
@@ -648,9 +680,9 @@ namespace lj_net
 					Hashtable response = LiveJournal.GetDaysOfPosts();
 					if(response.ContainsKey("success"))
 					{
-						// Sized from every key in the response, "success" included; only the keys
-						// that parse as dates are written in, counting up from index zero.
-						System.DateTime[] dates = new DateTime[response.Count];
+						// Sized from every key in the response but "success"; only the keys that
+						// parse as dates are written in, counting up from index zero.
+						System.DateTime[] dates = new DateTime[response.Count - 1];
 						int counter = 0;
 						foreach(string date in response.Keys)
 						{

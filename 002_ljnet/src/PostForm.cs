@@ -1705,7 +1705,15 @@ namespace lj_net {
           this.Show();
           this.Enabled = true;
         }
-      } catch(Exception e) { System.Windows.Forms.MessageBox.Show(e.Message, "Exception in "+e.Source); }
+      } catch(Exception e) {
+        System.Windows.Forms.MessageBox.Show(e.Message, "Exception in "+e.Source);
+        // The form comes back so the entry can be posted again, unless it was already closed
+        // after posting.
+        if(!this.IsDisposed) {
+          this.Show();
+          this.Enabled = true;
+        }
+      }
     }
 
     /// <summary>
@@ -1723,7 +1731,7 @@ namespace lj_net {
           journalsToPost.Add(pJournal.Key);
         }
       }
-      // Unlike PostJournal, an exception here clears showPost, so the form is shown again.
+      // As in PostJournal, an exception here shows the form again.
       try {
         foreach(string journal in journalsToPost) {
           // Create a Post token
@@ -1813,7 +1821,7 @@ namespace lj_net {
 
     /// <summary>
     /// Fills the form from an entry reply keyed "events_1_*" and "prop_N_*" and switches the form
-    /// to update mode. events_1_event is read unconditionally, so post must contain it.
+    /// to update mode. events_1_event is read whenever errmsg is absent, so post must contain it.
     /// </summary>
     public void LoadEditText(Hashtable post, string journal, int itid) {
       // Populate the itemid
@@ -1823,9 +1831,6 @@ namespace lj_net {
       if (post.ContainsKey("events_1_subject"))
         subjEdit.Text = post["events_1_subject"].ToString();
 
-      // Populate the post text
-      postBox.Text = post["events_1_event"].ToString();
-
       // Check if we have an error message first
       if (post.ContainsKey("errmsg")) {
           System.Windows.Forms.MessageBox.Show(post["errmsg"].ToString(), rm.GetString("error"), System.Windows.Forms.MessageBoxButtons.OK,
@@ -1834,6 +1839,9 @@ namespace lj_net {
           // stays in new-post mode.
           return;
       }
+
+      // Populate the post text
+      postBox.Text = post["events_1_event"].ToString();
 
       // Populate the security setting on the post
       if (post.ContainsKey("events_1_security")) {
@@ -2292,9 +2300,11 @@ namespace lj_net {
     }
 
     private void menuItem18_Click(object sender, System.EventArgs e) {
-      // Resets to Regular and keeps the family and size.
-      postBox.SelectionFont = new System.Drawing.Font(postBox.SelectionFont.FontFamily,
-        postBox.SelectionFont.Size,
+      // Resets to Regular and keeps the family and size. A selection of several fonts has no
+      // SelectionFont and takes the box's font.
+      System.Drawing.Font sf = postBox.SelectionFont != null ? postBox.SelectionFont : postBox.Font;
+      postBox.SelectionFont = new System.Drawing.Font(sf.FontFamily,
+        sf.Size,
         System.Drawing.FontStyle.Regular);
     }
 
@@ -2304,10 +2314,11 @@ namespace lj_net {
         this.inserttag("<b>", "</b>");
       } else {
         // XOR toggles one style. For example, Bold|Italic ^ Bold gives Italic.
-        System.Drawing.FontStyle fs = (postBox.SelectionFont.Style ^ System.Drawing.FontStyle.Bold);
+        System.Drawing.Font sf = postBox.SelectionFont != null ? postBox.SelectionFont : postBox.Font;
+        System.Drawing.FontStyle fs = (sf.Style ^ System.Drawing.FontStyle.Bold);
         postBox.SelectionFont = new System.Drawing.Font(
-          postBox.SelectionFont.FontFamily,
-          postBox.SelectionFont.Size,
+          sf.FontFamily,
+          sf.Size,
           fs);
       }
     }
@@ -2317,10 +2328,11 @@ namespace lj_net {
       if(rawMnu.Checked == true) {
         this.inserttag("<u>", "</u>");
       } else {
-        System.Drawing.FontStyle fs = (postBox.SelectionFont.Style ^ System.Drawing.FontStyle.Underline);
+        System.Drawing.Font sf = postBox.SelectionFont != null ? postBox.SelectionFont : postBox.Font;
+        System.Drawing.FontStyle fs = (sf.Style ^ System.Drawing.FontStyle.Underline);
         postBox.SelectionFont = new System.Drawing.Font(
-          postBox.SelectionFont.FontFamily,
-          postBox.SelectionFont.Size,
+          sf.FontFamily,
+          sf.Size,
           fs);
       }
     }
@@ -2330,10 +2342,11 @@ namespace lj_net {
       if(rawMnu.Checked == true) {
         this.inserttag("<i>", "</i>");
       } else {
-        System.Drawing.FontStyle fs = (postBox.SelectionFont.Style ^ System.Drawing.FontStyle.Italic);
+        System.Drawing.Font sf = postBox.SelectionFont != null ? postBox.SelectionFont : postBox.Font;
+        System.Drawing.FontStyle fs = (sf.Style ^ System.Drawing.FontStyle.Italic);
         postBox.SelectionFont = new System.Drawing.Font(
-          postBox.SelectionFont.FontFamily,
-          postBox.SelectionFont.Size,
+          sf.FontFamily,
+          sf.Size,
           fs);
       }
     }
@@ -2529,7 +2542,7 @@ namespace lj_net {
               // Keeps the text after the first "]" plus the following space. For example, "[x]
               // Song" has "]" at index 2, so len is 4 and the result is "Song".
               len=retVal.IndexOf("]")+2;
-              if(len > 0)
+              if(len > 1)
                 retVal=retVal.Substring(len, retVal.Length-len);
             }
             break;
@@ -2607,9 +2620,9 @@ namespace lj_net {
             break;
           case 7: // FreeAmp - FINAL
             GetWindowText(hWnd, title, 1024);
+            retVal=title.ToString();
             if(retVal.Length>0) {
-              retVal=title.ToString();
-              retVal=retVal.Substring(9, retVal.Length);
+              retVal=retVal.Substring(9, retVal.Length-9);
             }
             break;
           case 8: // FooBar2000 - FINAL

@@ -269,9 +269,10 @@ namespace lj_net
             {
                 DateTime now = DateTime.Now;
                 string str2 = now.ToShortDateString() + " " + now.ToShortTimeString();
+                StreamReader reader = null;
                 try
                 {
-                    StreamReader reader = File.OpenText(str);
+                    reader = File.OpenText(str);
                     string subject = reader.ReadLine();
                     string moodid = reader.ReadLine();
                     string mood = reader.ReadLine();
@@ -309,13 +310,18 @@ namespace lj_net
                     catch (WebException exception)
                     {
                         // A protocol violation is treated as a successful post and the file is
-                        // removed. A WebException with any other status is neither logged nor
-                        // counted, and its file stays queued.
+                        // removed. A WebException with any other status is logged and counted as
+                        // a failure, and its file stays queued.
                         if (exception.Status.Equals(WebExceptionStatus.ServerProtocolViolation))
                         {
                             writer.WriteLine("{0:G}: {4:G} \"{1:G}\" {5:G} {2:G}, {6:G}, {3:G}", new object[] { str2, subject, journal, exception.Response, this.rm.GetString("posted"), this.rm.GetString("in_journal"), this.rm.GetString("protocol_violation") });
                             File.Delete(str);
                             num++;
+                        }
+                        else
+                        {
+                            writer.WriteLine("{0:G}: {3:G} {1:G} {4:G} {2:G}", new object[] { str2, exception.Message, str, this.rm.GetString("epf"), this.rm.GetString("wpf") });
+                            num2++;
                         }
                     }
                     catch (Exception exception2)
@@ -326,6 +332,8 @@ namespace lj_net
                 }
                 catch (Exception exception3)
                 {
+                    if (reader != null)
+                        reader.Close();
                     writer.WriteLine("{0:G}: {3:G} {1:G} {4:G} {2:G}", new object[] { str2, exception3.Message, str, this.rm.GetString("epf"), this.rm.GetString("wof") });
                     num2++;
                 }
@@ -393,23 +401,33 @@ namespace lj_net
             if (this.postlist.SelectedIndex > -1)
             {
                 StreamReader reader = File.OpenText(this.postdir + @"\" + this.postlist.Items[this.postlist.SelectedIndex].ToString() + ".pst");
-                string str = reader.ReadLine();
-                reader.ReadLine();
-                reader.ReadLine();
-                reader.ReadLine();
-                reader.ReadLine();
-                reader.ReadLine();
-                reader.ReadLine();
-                reader.ReadLine();
-                Convert.ToBoolean(reader.ReadLine());
-                Convert.ToBoolean(reader.ReadLine());
-                Convert.ToBoolean(reader.ReadLine());
-                Convert.ToChar(reader.ReadLine());
-                reader.ReadLine();
-                string str2 = reader.ReadToEnd();
-                reader.Close();
-                this.SubjText.Text = this.rm.GetString("subject") + ": " + str;
-                this.PostText.Text = this.rm.GetString("post") + ":\n" + str2;
+                try
+                {
+                    string str = reader.ReadLine();
+                    reader.ReadLine();
+                    reader.ReadLine();
+                    reader.ReadLine();
+                    reader.ReadLine();
+                    reader.ReadLine();
+                    reader.ReadLine();
+                    reader.ReadLine();
+                    Convert.ToBoolean(reader.ReadLine());
+                    Convert.ToBoolean(reader.ReadLine());
+                    Convert.ToBoolean(reader.ReadLine());
+                    Convert.ToChar(reader.ReadLine());
+                    reader.ReadLine();
+                    string str2 = reader.ReadToEnd();
+                    this.SubjText.Text = this.rm.GetString("subject") + ": " + str;
+                    this.PostText.Text = this.rm.GetString("post") + ":\n" + str2;
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(this, ex.Message, this.rm.GetString("edlg"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                }
+                finally
+                {
+                    reader.Close();
+                }
             }
             else
             {

@@ -407,7 +407,8 @@ namespace LJServer
 				reply[prefix + "anum"] = e.Anum.ToString();
 				reply[prefix + "eventtime"] = e.EventTime.ToString(TimeFormat, CultureInfo.InvariantCulture);
 				reply[prefix + "event"] = text;
-				reply[prefix + "subject"] = e.Subject;
+				if (e.Subject.Length > 0)
+					reply[prefix + "subject"] = e.Subject;
 				reply[prefix + "security"] = e.Security;
 				if (e.Security == "usemask")
 					reply[prefix + "allowmask"] = e.AllowMask.ToString();

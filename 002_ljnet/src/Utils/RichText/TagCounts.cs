@@ -1,8 +1,8 @@
 namespace lj_net.Utils.RichText
 {
    /// <summary>
-   /// Counts open font and span tags. Setting true opens one and false closes one. The getter is
-   /// true while any remain open.
+   /// Counts open font and span tags. Setting true opens one and false closes one, if any is
+   /// open. The getter is true while any remain open.
    /// </summary>
    internal class TagCounts
     {
@@ -16,7 +16,7 @@ namespace lj_net.Utils.RichText
 			{
 				if (value)
 					_font++;
-				else
+				else if (_font > 0)
 					_font--;
 			}
 			get	{ return _font != 0; }
@@ -30,7 +30,7 @@ namespace lj_net.Utils.RichText
 			{
 				if (value)
 					_span++;
-				else
+				else if (_span > 0)
 					_span--;
 			}
 			get	{ return _span != 0; }
