@@ -260,19 +260,19 @@ namespace lj_net
         private void timer1_Tick(object sender, EventArgs e)
         {
             TextWriter writer = File.AppendText(this.postdir + @"\postlog.txt");
-            int num = 0;
-            int num2 = 0;
+            int posted = 0;
+            int failed = 0;
             string[] files = Directory.GetFiles(this.postdir, "*.pst");
             base.Enabled = false;
             base.Cursor = Cursors.WaitCursor;
-            foreach (string str in files)
+            foreach (string file in files)
             {
                 DateTime now = DateTime.Now;
-                string str2 = now.ToShortDateString() + " " + now.ToShortTimeString();
+                string time = now.ToShortDateString() + " " + now.ToShortTimeString();
                 StreamReader reader = null;
                 try
                 {
-                    reader = File.OpenText(str);
+                    reader = File.OpenText(file);
                     string subject = reader.ReadLine();
                     string moodid = reader.ReadLine();
                     string mood = reader.ReadLine();
@@ -291,57 +291,57 @@ namespace lj_net
                     try
                     {
                         // The entry is sent with the current time, not the time it was queued.
-                        LJPost post2 = new LJPost(subject, post, moodid, mood, music, journal, security, keyword, comments, backdate, umask, noemail, screen, taglist, now);
-                        Hashtable ht = LiveJournal.PostEvent(post2);
-                        if (ht.ContainsKey("success") && ht["success"].Equals("OK"))
+                        LJPost entry = new LJPost(subject, post, moodid, mood, music, journal, security, keyword, comments, backdate, umask, noemail, screen, taglist, now);
+                        Hashtable response = LiveJournal.PostEvent(entry);
+                        if (response.ContainsKey("success") && response["success"].Equals("OK"))
                         {
-                            writer.WriteLine("{0:G}: {3:G} \"{1:G}\" {4:G} {2:G}", new object[] { str2, subject, journal, this.rm.GetString("posted"), this.rm.GetString("in_journal") });
+                            writer.WriteLine("{0:G}: {3:G} \"{1:G}\" {4:G} {2:G}", new object[] { time, subject, journal, this.rm.GetString("posted"), this.rm.GetString("in_journal") });
                             // The file is deleted only on success. Any other outcome leaves it in
                             // the folder to be sent again on the next tick.
-                            File.Delete(str);
-                            num++;
+                            File.Delete(file);
+                            posted++;
                         }
                         else
                         {
-                            writer.WriteLine("{0:G}: {4:G} {1:G} {5:G} {2:G} {6:G} {3:G}", new object[] { str2, ht["errmsg"].ToString(), subject, journal, this.rm.GetString("spf"), this.rm.GetString("wp"), this.rm.GetString("in_journal") });
-                            num2++;
+                            writer.WriteLine("{0:G}: {4:G} {1:G} {5:G} {2:G} {6:G} {3:G}", new object[] { time, response["errmsg"].ToString(), subject, journal, this.rm.GetString("spf"), this.rm.GetString("wp"), this.rm.GetString("in_journal") });
+                            failed++;
                         }
                     }
-                    catch (WebException exception)
+                    catch (WebException webError)
                     {
                         // A protocol violation is treated as a successful post and the file is
                         // removed. A WebException with any other status is logged and counted as
                         // a failure, and its file stays queued.
-                        if (exception.Status.Equals(WebExceptionStatus.ServerProtocolViolation))
+                        if (webError.Status.Equals(WebExceptionStatus.ServerProtocolViolation))
                         {
-                            writer.WriteLine("{0:G}: {4:G} \"{1:G}\" {5:G} {2:G}, {6:G}, {3:G}", new object[] { str2, subject, journal, exception.Response, this.rm.GetString("posted"), this.rm.GetString("in_journal"), this.rm.GetString("protocol_violation") });
-                            File.Delete(str);
-                            num++;
+                            writer.WriteLine("{0:G}: {4:G} \"{1:G}\" {5:G} {2:G}, {6:G}, {3:G}", new object[] { time, subject, journal, webError.Response, this.rm.GetString("posted"), this.rm.GetString("in_journal"), this.rm.GetString("protocol_violation") });
+                            File.Delete(file);
+                            posted++;
                         }
                         else
                         {
-                            writer.WriteLine("{0:G}: {3:G} {1:G} {4:G} {2:G}", new object[] { str2, exception.Message, str, this.rm.GetString("epf"), this.rm.GetString("wpf") });
-                            num2++;
+                            writer.WriteLine("{0:G}: {3:G} {1:G} {4:G} {2:G}", new object[] { time, webError.Message, file, this.rm.GetString("epf"), this.rm.GetString("wpf") });
+                            failed++;
                         }
                     }
-                    catch (Exception exception2)
+                    catch (Exception postError)
                     {
-                        writer.WriteLine("{0:G}: {3:G} {1:G} {4:G} {2:G}", new object[] { str2, exception2.Message, str, this.rm.GetString("epf"), this.rm.GetString("wpf") });
-                        num2++;
+                        writer.WriteLine("{0:G}: {3:G} {1:G} {4:G} {2:G}", new object[] { time, postError.Message, file, this.rm.GetString("epf"), this.rm.GetString("wpf") });
+                        failed++;
                     }
                 }
-                catch (Exception exception3)
+                catch (Exception readError)
                 {
                     if (reader != null)
                         reader.Close();
-                    writer.WriteLine("{0:G}: {3:G} {1:G} {4:G} {2:G}", new object[] { str2, exception3.Message, str, this.rm.GetString("epf"), this.rm.GetString("wof") });
-                    num2++;
+                    writer.WriteLine("{0:G}: {3:G} {1:G} {4:G} {2:G}", new object[] { time, readError.Message, file, this.rm.GetString("epf"), this.rm.GetString("wof") });
+                    failed++;
                 }
             }
             // The alert appears only if this tick found at least one file.
-            if ((num > 0) || (num2 > 0))
+            if ((posted > 0) || (failed > 0))
             {
-                new Alert(this.rm.GetString("posted2") + " " + num.ToString() + " " + this.rm.GetString("entries") + ", " + num2.ToString() + " " + this.rm.GetString("failed_to_post"), string.Empty);
+                new Alert(this.rm.GetString("posted2") + " " + posted.ToString() + " " + this.rm.GetString("entries") + ", " + failed.ToString() + " " + this.rm.GetString("failed_to_post"), string.Empty);
             }
             writer.Close();
             this.RefreshList();
@@ -367,7 +367,7 @@ namespace lj_net
             if (this.postlist.SelectedIndex > -1)
             {
                 StreamReader reader = File.OpenText(this.postdir + @"\" + this.postlist.Items[this.postlist.SelectedIndex].ToString() + ".pst");
-                string str = reader.ReadLine();
+                string subject = reader.ReadLine();
                 reader.ReadLine();
                 reader.ReadLine();
                 reader.ReadLine();
@@ -382,10 +382,10 @@ namespace lj_net
                 Convert.ToBoolean(reader.ReadLine());
                 Convert.ToChar(reader.ReadLine());
                 reader.ReadLine();
-                string str2 = reader.ReadToEnd();
+                string post = reader.ReadToEnd();
                 reader.Close();
-                this.SubjText.Text = this.rm.GetString("subject") + ": " + str;
-                this.PostText.Text = this.rm.GetString("post") + ":\n" + str2;
+                this.SubjText.Text = this.rm.GetString("subject") + ": " + subject;
+                this.PostText.Text = this.rm.GetString("post") + ":\n" + post;
             }
             else
             {
@@ -403,7 +403,7 @@ namespace lj_net
                 StreamReader reader = File.OpenText(this.postdir + @"\" + this.postlist.Items[this.postlist.SelectedIndex].ToString() + ".pst");
                 try
                 {
-                    string str = reader.ReadLine();
+                    string subject = reader.ReadLine();
                     reader.ReadLine();
                     reader.ReadLine();
                     reader.ReadLine();
@@ -416,9 +416,9 @@ namespace lj_net
                     Convert.ToBoolean(reader.ReadLine());
                     Convert.ToChar(reader.ReadLine());
                     reader.ReadLine();
-                    string str2 = reader.ReadToEnd();
-                    this.SubjText.Text = this.rm.GetString("subject") + ": " + str;
-                    this.PostText.Text = this.rm.GetString("post") + ":\n" + str2;
+                    string post = reader.ReadToEnd();
+                    this.SubjText.Text = this.rm.GetString("subject") + ": " + subject;
+                    this.PostText.Text = this.rm.GetString("post") + ":\n" + post;
                 }
                 catch (Exception ex)
                 {
