@@ -1755,7 +1755,7 @@ namespace lj_net {
             if(lj["success"].Equals("OK")) {
               if(firstJournal) {
                 if(!journal.Equals("<default>")) {
-                  tmpName = journal.ToString();
+                  tmpName = journal;
                 }
                 tmpMsg = tmpMsg + journal;
                 firstJournal = false;
@@ -2390,11 +2390,11 @@ namespace lj_net {
     /// Compares against sender so that exactly one screening item stays checked.
     /// </summary>
     private void screenMnu_Click(object sender, System.EventArgs e) {
-      (screenMnuNo as MenuItem).Checked = sender.Equals(screenMnuNo);
-      (screenMnuA as MenuItem).Checked = sender.Equals(screenMnuA);
-      (screenMnuR as MenuItem).Checked = sender.Equals(screenMnuR);
-      (screenMnuF as MenuItem).Checked = sender.Equals(screenMnuF);
-      (screenMnuDefault as MenuItem).Checked = sender.Equals(screenMnuDefault);
+      screenMnuNo.Checked = sender.Equals(screenMnuNo);
+      screenMnuA.Checked = sender.Equals(screenMnuA);
+      screenMnuR.Checked = sender.Equals(screenMnuR);
+      screenMnuF.Checked = sender.Equals(screenMnuF);
+      screenMnuDefault.Checked = sender.Equals(screenMnuDefault);
     }
 
     private void subjEdit_TextChanged(object sender, System.EventArgs e) {
@@ -2454,33 +2454,20 @@ namespace lj_net {
     /// </summary>
     private void inserttag(string stag, string etag)
     {
-      string[] tagText={
-                string.Empty,
-                string.Empty,
-                string.Empty
-              };
       int selectionStart;
       int selectionLength;
-      int startlength;
-
-      // Keep the opening tag
-      tagText[1]=stag;
-      // Get the length of the new text to set cursor properly after adding text
-      startlength = tagText[1].Length;
-
-      tagText[2]=etag;
 
       // Capture these values so we can properly select the text again
       selectionStart = this.postBox.SelectionStart;
       selectionLength = this.postBox.SelectionLength;
 
       // Wrap the selected text in the tags
-      this.postBox.Text = postBox.Text.Substring(0, selectionStart) + tagText[1] +
-        postBox.Text.Substring(selectionStart, selectionLength) + tagText[2] +
+      this.postBox.Text = postBox.Text.Substring(0, selectionStart) + stag +
+        postBox.Text.Substring(selectionStart, selectionLength) + etag +
         postBox.Text.Substring(selectionStart + selectionLength);
 
       // Select the originally selected text inside the new tags
-      this.postBox.SelectionStart = selectionStart + startlength;
+      this.postBox.SelectionStart = selectionStart + stag.Length;
       this.postBox.SelectionLength = selectionLength;
     }
     #endregion
@@ -2493,7 +2480,7 @@ namespace lj_net {
     /// </summary>
     /// <returns>The string results of the detection.</returns>
     private string DetectMusic() {
-      uint handle = 0;
+      uint player = 0;
       uint hWnd = 0;
       int len = 0;
       string retVal="";
@@ -2525,7 +2512,7 @@ namespace lj_net {
           // stops the search.
           hWnd=FindWindow(key, null);
           if(hWnd>0) {
-            handle=Convert.ToUInt32(classes[key]);
+            player=Convert.ToUInt32(classes[key]);
             break;
           }
         }
@@ -2534,8 +2521,8 @@ namespace lj_net {
         #region Detection Logic
         // Each parser cuts the window title at fixed markers. A parser whose marker is missing can
         // throw from Substring; senseMusic_Click catches that and clears the music field.
-        switch(handle) {
-          case 1: // MusicMatch - FINAL
+        switch(player) {
+          case 1: // MusicMatch
             GetWindowText(hWnd, title, 1024);
             retVal=title.ToString();
             if(retVal.Length > 0) {
@@ -2546,7 +2533,7 @@ namespace lj_net {
                 retVal=retVal.Substring(len, retVal.Length-len);
             }
             break;
-          case 2: // Apollo - FINAL
+          case 2: // Apollo
             GetWindowText(hWnd, title, 1024);
             retVal=title.ToString();
             if(retVal.Length > 0) {
@@ -2557,8 +2544,8 @@ namespace lj_net {
               retVal=retVal.Substring(0, retVal.LastIndexOf(" - "));
             }
             break;
-          case 3: // WinAMP - FINAL
-          case 4: // Sonique - FINAL
+          case 3: // WinAMP
+          case 4: // Sonique
             GetWindowText(hWnd, title, 1024);
             retVal=title.ToString();
             // If nothing is playing, then return string.Empty
@@ -2584,7 +2571,7 @@ namespace lj_net {
                 }
               } else
                 retVal=retVal.Substring(len, td);
-              if(handle.Equals(2u)) {
+              if(player.Equals(2u)) {
                 len=retVal.LastIndexOf("(")-1;
                 if(len>0)
                   retVal=retVal.Substring(0, len);
@@ -2592,7 +2579,7 @@ namespace lj_net {
               retVal=retVal.Trim(' ');
             }
             break;
-          case 5: // Musicmatch 6.1 - FINAL
+          case 5: // Musicmatch 6.1
             GetWindowText(hWnd, title, 1024);
             retVal=title.ToString();
             if(retVal.Length>0) {
@@ -2608,7 +2595,7 @@ namespace lj_net {
               }
             }
             break;
-          case 6: // Sonique - FINAL
+          case 6: // Sonique
             // Read the window title
             GetWindowText(hWnd, title, 1024);
             retVal=title.ToString();
@@ -2618,14 +2605,14 @@ namespace lj_net {
               retVal=retVal.Substring(0, len);
             }
             break;
-          case 7: // FreeAmp - FINAL
+          case 7: // FreeAmp
             GetWindowText(hWnd, title, 1024);
             retVal=title.ToString();
             if(retVal.Length>0) {
               retVal=retVal.Substring(9, retVal.Length-9);
             }
             break;
-          case 8: // FooBar2000 - FINAL
+          case 8: // FooBar2000
             GetWindowText(hWnd, title, 1024);
             retVal=title.ToString();
             if(retVal.Length>0) {
@@ -2636,7 +2623,7 @@ namespace lj_net {
               retVal=retVal.Trim(' ');
             }
             break;
-          case 9: // Media Player - FINAL
+          case 9: // Media Player
             RegistryKey rKey=Registry.CurrentUser;
             // CreateSubKey opens the key or creates it if it is absent, so the key exists after
             // this call either way.
