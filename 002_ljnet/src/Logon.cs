@@ -76,15 +76,15 @@ namespace lj_net
 				RegistryKey key = Registry.CurrentUser.CreateSubKey("SOFTWARE\\LJNet");
 				RegistryKey pre = key.CreateSubKey("Preferences");
 
-				string pci = pre.GetValue("Language", string.Empty).ToString();
+				string language = pre.GetValue("Language", string.Empty).ToString();
 
-				if (pci.Length > 0)
+				if (language.Length > 0)
 				{
 					// Culture is set before InitializeComponent and the ResourceManager's first
 					// lookup so that the localized resources load in it. CreateSpecificCulture
 					// turns a neutral name into a specific culture for formatting.
-					Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(pci);
-					Thread.CurrentThread.CurrentUICulture = new CultureInfo(pci);
+					Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(language);
+					Thread.CurrentThread.CurrentUICulture = new CultureInfo(language);
 				}
 			
 				InitializeComponent();
@@ -709,8 +709,8 @@ namespace lj_net
 				if (userEdit.Text.Length > 0) LiveJournal.UserName = userEdit.Text;
 				if (passwdEdit.Text.Length > 0) LiveJournal.Password = passwdEdit.Text;
 
-				string z = LiveJournal.Login();
-				if (z.Equals("OK"))
+				string result = LiveJournal.Login();
+				if (result.Equals("OK"))
 				{
 					Enabled = true;
 					Cursor  = Cursors.Default;
@@ -733,7 +733,7 @@ namespace lj_net
 				}
 				else
 				{
-					MessageBox.Show(this, z, rm.GetString("err_login"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					MessageBox.Show(this, result, rm.GetString("err_login"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					Enabled = true;
 					Cursor  = Cursors.Default;
 				}
@@ -763,7 +763,7 @@ namespace lj_net
 			try
 			{
 				int interval = 0;
-				bool timeout = LiveJournal.PollUpdates(ref interval);
+				bool newPosts = LiveJournal.PollUpdates(ref interval);
 				
 				// PollUpdates reports seconds and 0 means keep the current interval. For example,
 				// 300 becomes 300000 ms; the designer default of 600000 ms is 10 minutes.
@@ -772,7 +772,7 @@ namespace lj_net
 				
 				// A true result is taken as friends having posted, and the alert points at the
 				// friends page.
-				if (timeout)
+				if (newPosts)
 				{
 					Uri uri = new Uri(PrefWin.ServerURL);
 					new Alert(rm.GetString("upd_jour"), "http://"+uri.Host+"/users/"+LiveJournal.UserName+"/friends");
