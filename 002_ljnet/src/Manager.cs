@@ -773,8 +773,8 @@ namespace lj_net
 
 		private void Manager_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			// Character 27 is Escape, so the key closes the window.
-			if(e.KeyChar == (char)27)
+			// The Escape key closes the window.
+			if(e.KeyChar == (char)Keys.Escape)
 				this.Close();
 		}
 	}

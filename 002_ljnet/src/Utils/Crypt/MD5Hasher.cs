@@ -21,7 +21,7 @@ namespace lj_net.Utils.Crypt
          byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes(plainText));
          StringBuilder sb = new StringBuilder();
          foreach(byte b in hash)
-            sb.Append(Convert.ToString((int)b, 16).PadLeft(2, '0'));
+            sb.Append(Convert.ToString(b, 16).PadLeft(2, '0'));
          return sb.ToString();
       }
 
