@@ -73,6 +73,12 @@ namespace lj_net.Tests
 			Harness.Call(form, "menuItem20_Click");
 			Assert.AreEqual("<b>hello</b> world", box.Text);
 			Assert.AreEqual("hello", box.SelectedText);
+
+			// A selection over a line break is closed right after its last character.
+			box.Text = "first\nsecond\nthird\nfourth";
+			box.Select(6, 12);
+			Harness.Call(form, "menuItem20_Click");
+			Assert.AreEqual("first\n<b>second\nthird</b>\nfourth", box.Text);
 		}
 
 		[Test]

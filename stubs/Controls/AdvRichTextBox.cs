@@ -1,5 +1,6 @@
 // Stand-in for the outside Extended.AdvRichTextBox control, which no registry serves. It is
-// Mono's own RichTextBox with the three selection properties that the post window sets.
+// Mono's own RichTextBox with the three selection properties that the post window sets, and a
+// selection length counted as its Text counts it.
 using System.Windows.Forms;
 
 namespace Extended
@@ -38,6 +39,16 @@ namespace Extended
 		{
 			get { return (TextAlign)base.SelectionAlignment; }
 			set { base.SelectionAlignment = (HorizontalAlignment)value; }
+		}
+
+		/// <summary>
+		/// The selection's length as Text counts it. Mono's box reports each line break in the
+		/// selection twice; setting the length stays as Mono's.
+		/// </summary>
+		public new int SelectionLength
+		{
+			get { return SelectedText.Length; }
+			set { base.SelectionLength = value; }
 		}
 
 		/// <summary>
