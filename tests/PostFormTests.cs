@@ -79,6 +79,12 @@ namespace lj_net.Tests
 			box.Select(6, 12);
 			Harness.Call(form, "menuItem20_Click");
 			Assert.AreEqual("first\n<b>second\nthird</b>\nfourth", box.Text);
+
+			// Enter at the end of the text then starts a new line.
+			box.SelectionStart = box.TextLength;
+			Harness.Call(box, "WndProc", Message.Create(box.Handle, 0x0100, (IntPtr)Keys.Enter, IntPtr.Zero));
+			Harness.Call(box, "WndProc", Message.Create(box.Handle, 0x0102, (IntPtr)13, IntPtr.Zero));
+			Assert.AreEqual("first\n<b>second\nthird</b>\nfourth\n", box.Text);
 		}
 
 		[Test]

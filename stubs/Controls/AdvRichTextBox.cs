@@ -1,6 +1,6 @@
 // Stand-in for the outside Extended.AdvRichTextBox control, which no registry serves. It is
 // Mono's own RichTextBox with the three selection properties that the post window sets, and a
-// selection length counted as its Text counts it.
+// selection length counted as its Text counts it, which an empty selection also clears in Mono.
 using System.Windows.Forms;
 
 namespace Extended
@@ -49,6 +49,17 @@ namespace Extended
 		{
 			get { return SelectedText.Length; }
 			set { base.SelectionLength = value; }
+		}
+
+		/// <summary>
+		/// Mono keeps the length last set from code after a click or key empties the selection,
+		/// and its SelectionFont reads it; so it is cleared before the handlers run.
+		/// </summary>
+		protected override void OnSelectionChanged(System.EventArgs e)
+		{
+			if (SelectedText.Length == 0)
+				base.SelectionLength = 0;
+			base.OnSelectionChanged(e);
 		}
 
 		/// <summary>
